@@ -1,0 +1,96 @@
+// Stand-in of the Unity engine, written for this project: UI texts and buttons, their events,
+// the event system and scene loading.
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> m_listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            m_listeners.Add(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction listener in m_listeners)
+            {
+                listener();
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text = "";
+    }
+
+    public class Button : Component
+    {
+        public bool interactable = true;
+        public UnityEvent onClick = new UnityEvent();
+
+        /// <summary>
+        /// Host side: a left-button press over the UI for the next frame, which invokes onClick
+        /// only when the button is active and interactable.
+        /// </summary>
+        public void Press()
+        {
+            Input.ClickUI();
+
+            if (gameObject.activeInHierarchy && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : Component
+    {
+        /// <summary>
+        /// The active event system of the scene.
+        /// </summary>
+        public static EventSystem current
+        {
+            get
+            {
+                List<EventSystem> active = Engine.Active<EventSystem>();
+                return active.Count > 0 ? active[0] : null;
+            }
+        }
+
+        /// <summary>
+        /// True in the frame of a click on the UI.
+        /// </summary>
+        public bool IsPointerOverGameObject()
+        {
+            return Input.s_pointerOverUI;
+        }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        /// <summary>
+        /// The scene replaces the current one at the start of the next frame.
+        /// </summary>
+        public static void LoadScene(string sceneName)
+        {
+            Engine.Load(sceneName);
+        }
+    }
+}
