@@ -25,6 +25,7 @@ public class MenuTests
     {
         Play.Start("Menus");
         Program.Execute("press Play");
+        Program.Execute("wait 0.02");
         Assert.Equal("001", Engine.sceneName);
 
         Play.Start("Menus");
@@ -70,8 +71,11 @@ public class MenuTests
     {
         Play.Start("Menus");
 
-        Assert.DoesNotContain("Finished", Play.Logged("press Ad"));
-        Assert.Contains("Finished", Play.Logged("press Ad"));
+        // Before the first frame the ad service is not initialised
+        Assert.Equal("", Play.Logged(Program.Find<AdsManager>("AdsManager").ShowAd));
+
+        Program.Execute("wait 0.02");
+        Assert.Contains("Finished", Play.Logged(() => Program.Execute("press Ad")));
     }
 
     [Fact]
@@ -92,7 +96,7 @@ public class MenuTests
     {
         Play.Start("Menus");
 
-        Assert.Equal("1920\n", Play.Logged("wait 0.02").Replace("\r", ""));
+        Assert.Equal("1920\n", Play.Logged(() => Program.Execute("wait 0.02")).Replace("\r", ""));
         Assert.Equal(3.04f, Camera.main.orthographicSize, 3);
     }
 

@@ -13,7 +13,7 @@ internal static class Play
         Engine.Start(scene);
     }
 
-    public static string Logged(params string[] commands)
+    public static string Logged(Action run)
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
@@ -21,10 +21,7 @@ internal static class Play
 
         try
         {
-            foreach (string command in commands)
-            {
-                Program.Execute(command);
-            }
+            run();
         }
         finally
         {

@@ -89,6 +89,7 @@ namespace UnityEngine
         {
             s_mouseDown = false;
             s_pointerOverUI = false;
+            EventSystems.EventSystem.s_pressed = null;
             s_touches = new Touch[0];
         }
 

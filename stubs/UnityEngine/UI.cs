@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace UnityEngine.Events
 {
@@ -40,25 +41,22 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
 
         /// <summary>
-        /// Host side: a left-button press over the UI for the next frame, which invokes onClick
-        /// only when the button is active and interactable.
+        /// Host side: a left-button press over the button in the next frame.
         /// </summary>
         public void Press()
         {
             Input.ClickUI();
-
-            if (gameObject.activeInHierarchy && interactable)
-            {
-                onClick.Invoke();
-            }
+            EventSystem.s_pressed = this;
         }
     }
 }
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : Component
+    public class EventSystem : MonoBehaviour
     {
+        internal static Button s_pressed;
+
         /// <summary>
         /// The active event system of the scene.
         /// </summary>
@@ -77,6 +75,20 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject()
         {
             return Input.s_pointerOverUI;
+        }
+
+        /// <summary>
+        /// A pressed button invokes onClick only when it is active and interactable.
+        /// </summary>
+        private void Update()
+        {
+            Button pressed = s_pressed;
+            s_pressed = null;
+
+            if (pressed != null && pressed.gameObject.activeInHierarchy && pressed.interactable)
+            {
+                pressed.onClick.Invoke();
+            }
         }
     }
 }
