@@ -48,7 +48,8 @@ public class Skill : MonoBehaviour
             return;
         }
 
-        transform.Translate(direction.normalized * distFrame);
+        // Moves along the world direction, whichever way the skill is turned
+        transform.Translate(direction.normalized * distFrame, Space.World);
 
         Quaternion targetRotation = Quaternion.LookRotation(direction);
         // Turns smoothly toward the direction of travel instead of snapping.
