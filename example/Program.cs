@@ -92,11 +92,13 @@ public static class Program
     /// </summary>
     public static T Find<T>(string name)
     {
-        foreach (GameObject found in Active())
+        foreach (GameObject gameObject in Active())
         {
-            if (found.name == name && found.GetComponent<T>() != null)
+            T found = gameObject.GetComponent<T>();
+
+            if (gameObject.name == name && found != null)
             {
-                return found.GetComponent<T>();
+                return found;
             }
         }
 

@@ -18,9 +18,14 @@ public class LevelTests
         return Program.Active().FindAll(found => found.GetComponent<BulletController>() != null).Count;
     }
 
+    private static ManagerController Manager()
+    {
+        return GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>();
+    }
+
     private static Player Player()
     {
-        return GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().GetPlayer();
+        return Manager().GetPlayer();
     }
 
     private static string Shown(string name)
@@ -175,7 +180,7 @@ public class LevelTests
         Assert.Equal(("Gold\n0", "1 / 1"), (Shown("Gold"), Shown("HP Text")));
 
         Player().AddGold(3);
-        GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().UpdateTexts();
+        Manager().UpdateTexts();
         Program.Execute("press HP");
         Assert.Equal(("Gold\n2", "2 / 2"), (Shown("Gold"), Shown("HP Text")));
 
@@ -190,12 +195,11 @@ public class LevelTests
     public void BombCostsThirtyAndSweepsThePathForTenSeconds()
     {
         LevelWithOneEnemy(1, new Vector3(-4, 0.5f, 0));
-        ManagerController manager = GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>();
         Player().AddGold(29);
-        manager.UpdateTexts();
+        Manager().UpdateTexts();
         Assert.False(Program.Find<Button>("Bomb").interactable);
         Player().AddGold(1);
-        manager.UpdateTexts();
+        Manager().UpdateTexts();
 
         Program.Execute("press Bomb");
         Assert.Equal("Gold\n0", Shown("Gold"));
