@@ -55,9 +55,8 @@ public class BulletController : MonoBehaviour
                 GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().
                     UpdateTexts();
 
-                // Only the object that was hit is destroyed, which is the child when the collider
-                // sits on a child.
-                Destroy(col.gameObject);
+                // The whole enemy goes, with the controller, even when the collider sits on a child.
+                Destroy(col.gameObject.GetComponentInParent<EnemyController>().gameObject);
             }
         }
 

@@ -92,10 +92,16 @@ public class EnemyController : MonoBehaviour
                 GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().
                                 GetPlayer().GetCharacter().DecreaseHP(m_damage);
 
+                GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().
+                    UpdateTexts();
+
                 // If the player is dead
                 if (GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().
                     GetPlayer().GetCharacter().IsDead())
                 {
+                    GameObject.FindGameObjectWithTag("AllInfo").GetComponent<ManagerController>().
+                        LoseGame();
+
                     // Destroy the player
                     Destroy(GameObject.FindGameObjectWithTag("Player"));
                 }
@@ -116,7 +122,7 @@ public class EnemyController : MonoBehaviour
         if(col.collider.CompareTag("Player"))
         {
             // Continue moving
-            m_speed = 1;
+            m_speed = 0.5f;
         }
     }
 
@@ -165,7 +171,7 @@ public class EnemyController : MonoBehaviour
         if (col.GetComponent<Collider>().CompareTag("Player"))
         {
             // Continue moving
-            m_speed = 1;
+            m_speed = 0.5f;
         }
     }
 

@@ -15,6 +15,14 @@ public class PathFollow : MonoBehaviour
 
     private List<Transform> m_listNode = new List<Transform>();
 
+    /// <summary>
+    /// Collects the nodes once, since a built player draws no gizmos.
+    /// </summary>
+    private void Start()
+    {
+        OnDrawGizmos();
+    }
+
     private void OnDrawGizmos()
     {
         Gizmos.color = m_lineColor;
@@ -22,8 +30,7 @@ public class PathFollow : MonoBehaviour
         // The result includes this object's own transform, which is skipped below.
         Transform[] arrayNode = GetComponentsInChildren<Transform>();
 
-        // The list is rebuilt only when gizmos are drawn, so the getters see what the last draw
-        // collected.
+        // The list is rebuilt at start and on each draw, so the getters see the last collection.
         m_listNode.Clear();
 
         for (int i = 0; i < arrayNode.Length; ++i)

@@ -43,7 +43,8 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    private void FixedUpdate()
+    // Runs every frame: a click or an ended touch lasts one frame, which may run no physics step
+    private void LateUpdate()
     {
         // Movement of the player
         float hValue = Input.GetAxis("Horizontal");
@@ -62,8 +63,6 @@ public class PlayerController : MonoBehaviour
         // If the game is played on windows
         if (Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            // Reading a button-down in FixedUpdate can miss clicks when no physics step runs in
-            // that frame.
             if (Input.GetMouseButtonDown(0) && 
                 !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
             {
@@ -102,7 +101,7 @@ public class PlayerController : MonoBehaviour
                 // For mobile, only allow 1 finger input, as well as not to press
                 // the ui elements
                 if (Input.GetTouch(0).phase == TouchPhase.Ended &&
-                    !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+                    !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                 {
                     // Making a virtual line from the mouse position to the field
                     // to determine a world position for the player to look at

@@ -85,8 +85,8 @@ public class Skill : MonoBehaviour
     {
         if (col.gameObject.CompareTag("Enemy"))
         {
-            // Destroying the enemy
-            Destroy(col.gameObject);
+            // Destroying the enemy, whose collider can sit on a child
+            Destroy(col.gameObject.GetComponentInParent<EnemyController>().gameObject);
         }
     }
 }

@@ -77,7 +77,7 @@ public class WorldInteractionsPainkiller : MonoBehaviour
                     // For mobile, only allow 1 finger input, as well as not to press
                     // the ui elements
                     if (Input.GetTouch(0).phase == TouchPhase.Ended &&
-                        !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+                        !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                     {
                         GetInteraction();
                     }

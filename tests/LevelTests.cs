@@ -55,6 +55,19 @@ public class LevelTests
         return kept;
     }
 
+    /// <summary>
+    /// Moves the enemy's box to a child tagged Enemy, as a model's mesh would hold it.
+    /// </summary>
+    private static void BoxOnAChild(GameObject enemy)
+    {
+        GameObject mesh = new GameObject("Mesh");
+        mesh.tag = "Enemy";
+        mesh.transform.parent = enemy.transform;
+        mesh.transform.position = enemy.transform.position;
+        mesh.AddComponent<BoxCollider>();
+        Object.Destroy(enemy.GetComponent<BoxCollider>());
+    }
+
     [Fact]
     public void WalkingMovesTwoUnitsASecondUnderTheCamera()
     {
@@ -102,6 +115,10 @@ public class LevelTests
 
         Program.Execute("click 1500 540");
         Assert.Equal(0, Bullets());
+
+        // A tap on the UI fires nothing
+        Program.Execute("press HP");
+        Assert.Equal(0, Bullets());
         Program.Execute("touch 1500 540");
         Assert.Equal(1, Bullets());
     }
@@ -115,11 +132,11 @@ public class LevelTests
         Assert.Empty(Enemies());
         Assert.Equal(("Gold\n1", "Score\n1"), (Shown("Gold"), Shown("Score")));
 
-        // A blue enemy takes two hits
-        LevelWithOneEnemy(2, new Vector3(3, 0.5f, 0));
+        // A blue enemy takes two hits, and goes whole though its box sits on a child
+        BoxOnAChild(LevelWithOneEnemy(2, new Vector3(3, 0.5f, 0)));
         Program.Execute("click 1500 540");
         Program.Execute("wait 0.5");
-        Assert.Single(Enemies());
+        Assert.Equal(2, Enemies().Count);
         Program.Execute("click 1500 540");
         Program.Execute("wait 0.5");
         Assert.Empty(Enemies());
@@ -170,6 +187,12 @@ public class LevelTests
         Program.Execute("wait 3");
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
         Assert.Null(Shown("Lose Message"));
+
+        // The same when the player's box is no trigger, so the contact is a collision
+        LevelWithOneEnemy(1, new Vector3(1.5f, 0.5f, 0));
+        GameObject.FindGameObjectWithTag("Player").GetComponent<BoxCollider>().isTrigger = false;
+        Program.Execute("wait 1.2");
+        Assert.Equal(("0 / 1", "YOU LOSE"), (Shown("HP Text"), Shown("Lose Message")));
     }
 
     [Fact]
@@ -194,7 +217,7 @@ public class LevelTests
     [Fact]
     public void BombCostsThirtyAndSweepsThePathForTenSeconds()
     {
-        LevelWithOneEnemy(1, new Vector3(-4, 0.5f, 0));
+        BoxOnAChild(LevelWithOneEnemy(1, new Vector3(-4, 0.5f, 0)));
         Player().AddGold(29);
         Manager().UpdateTexts();
         Assert.False(Program.Find<Button>("Bomb").interactable);

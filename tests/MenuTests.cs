@@ -57,8 +57,9 @@ public class MenuTests
         Play.Start("Menus");
         Application.platform = RuntimePlatform.Android;
 
-        // A click is not a touch
+        // A click is not a touch, and a tap on a UI button lying over PlayButton acts on the UI alone
         Program.Execute("click 605 540");
+        Program.Execute("press Ad");
         Program.Execute("touch 605 540");
         Assert.Equal("Menus", Engine.sceneName);
 

@@ -116,6 +116,7 @@ namespace UnityEngine
                 }
             }
 
+            SendAll("LateUpdate");
             SendAll("OnDrawGizmos");
 
             // Objects whose time to go has come

@@ -16,6 +16,7 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase;
+        public int fingerId;
     }
 
     /// <summary>
@@ -26,7 +27,10 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         private static bool s_mouseDown;
         private static Touch[] s_touches = new Touch[0];
-        internal static bool s_pointerOverUI;
+        /// <summary>
+        /// The pointer over the UI in this frame: -1 the mouse, else a touch's finger id.
+        /// </summary>
+        internal static int? s_pointerOverUI;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -77,18 +81,26 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A click on the UI: the button goes down with the pointer over it.
+        /// A click on the UI: the button goes down with the pointer over it; on Android the first
+        /// finger's touch ends over it.
         /// </summary>
         internal static void ClickUI()
         {
+            if (Application.platform == RuntimePlatform.Android)
+            {
+                s_touches = new[] { new Touch { phase = TouchPhase.Ended } };
+                s_pointerOverUI = 0;
+                return;
+            }
+
             s_mouseDown = true;
-            s_pointerOverUI = true;
+            s_pointerOverUI = -1;
         }
 
         internal static void EndFrame()
         {
             s_mouseDown = false;
-            s_pointerOverUI = false;
+            s_pointerOverUI = null;
             EventSystems.EventSystem.s_pressed = null;
             s_touches = new Touch[0];
         }

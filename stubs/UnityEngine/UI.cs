@@ -41,7 +41,7 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
 
         /// <summary>
-        /// Host side: a left-button press over the button in the next frame.
+        /// Host side: a left-button press, or on Android a touch, over the button in the next frame.
         /// </summary>
         public void Press()
         {
@@ -74,7 +74,15 @@ namespace UnityEngine.EventSystems
         /// </summary>
         public bool IsPointerOverGameObject()
         {
-            return Input.s_pointerOverUI;
+            return IsPointerOverGameObject(-1);
+        }
+
+        /// <summary>
+        /// True in the frame of a click (-1) or of the finger's touch on the UI.
+        /// </summary>
+        public bool IsPointerOverGameObject(int pointerId)
+        {
+            return Input.s_pointerOverUI == pointerId;
         }
 
         /// <summary>
