@@ -63,7 +63,7 @@ public class ManagerController : MonoBehaviour
         m_bomb.interactable = false;
 
         // Sets the HP text as soon as the scene starts.
-        UpgradePlayerHP();
+        UpdatePlayerHPText();
 
         m_skillDuration = 0;
         m_skill.SetActive(false);
@@ -121,7 +121,7 @@ public class ManagerController : MonoBehaviour
         ActivateUpgradeHP();
         ActivateUpgradeBomb();
 
-        UpgradePlayerHP();
+        UpdatePlayerHPText();
     }
 
     // For upgrading perma health
@@ -169,7 +169,7 @@ public class ManagerController : MonoBehaviour
     }
 
     // For updating the player's health text
-    private void UpgradePlayerHP()
+    private void UpdatePlayerHPText()
     {
         m_playerHP.text = m_player.GetCharacter().GetCurHP() + " / " +
                           m_player.GetCharacter().GetMaxHP();
