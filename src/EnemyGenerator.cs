@@ -47,14 +47,14 @@ public class EnemyGenerator : MonoBehaviour
         {
             // The upper bound is exclusive, so with 10 enemies the first 1 to 9 are red and the
             // rest blue; every wave has at least one blue enemy.
-            int oneShooter = Random.Range(1, m_enemyNum);
+            int redEnemies = Random.Range(1, m_enemyNum);
 
             // For each enemy to be created...
             for (int enemy = 0; enemy < m_enemyNum; ++enemy)
             {
                 // Choosing enemy random spawn position
-                float randomPoint1 = Random.Range(-12f, 12f);
-                float randomPoint2 = Random.Range(-12f, 12f);
+                float spawnX = Random.Range(-12f, 12f);
+                float spawnZ = Random.Range(-12f, 12f);
 
                 // Going around the map clockwise for the enemy spawn
                 if (m_xPoint == 12)
@@ -62,37 +62,37 @@ public class EnemyGenerator : MonoBehaviour
                     m_xPoint = -12;
                     m_zPoint = 0;
 
-                    randomPoint1 = 12;
+                    spawnX = 12;
                 }
                 else if (m_xPoint == -12)
                 {
                     m_zPoint = 12;
                     m_xPoint = 0;
 
-                    randomPoint1 = -12;
+                    spawnX = -12;
                 }
                 else if (m_zPoint == 12)
                 {
                     m_zPoint = -12;
                     m_xPoint = 0;
 
-                    randomPoint2 = 12;
+                    spawnZ = 12;
                 }
                 else if (m_zPoint == -12)
                 {
                     m_xPoint = 12;
                     m_zPoint = 0;
 
-                    randomPoint2 = -12;
+                    spawnZ = -12;
                 }
 
                 // Setting where to spawn enemy
-                Vector3 spawnPoint = new Vector3(randomPoint1,
+                Vector3 spawnPoint = new Vector3(spawnX,
                                                  m_enemyPrefab.transform.position.y,
-                                                 randomPoint2);
+                                                 spawnZ);
 
                 // For generating enemy on the map
-                if (oneShooter > 0)
+                if (redEnemies > 0)
                 {
                     // Red enemies have 1 HP and 1 damage and give 1 gold.
                     GameObject tempEnemy = Instantiate(m_enemyPrefab, spawnPoint,
@@ -101,7 +101,7 @@ public class EnemyGenerator : MonoBehaviour
                     tempEnemy.GetComponent<EnemyController>().Init();
                     // Setting the enemies hp and damage
                     tempEnemy.GetComponent<EnemyController>().SetEnemy(1, 1);
-                    --oneShooter;
+                    --redEnemies;
                 }
                 else
                 {
