@@ -130,7 +130,7 @@ public class EnemyController : MonoBehaviour
     private void OnTriggerEnter(Collider col)
     {
         // If the object the enemy collides with is a player
-        if (col.GetComponent<Collider>().CompareTag("Player"))
+        if (col.CompareTag("Player"))
         {
             // If this enemy can attack the player
             if (m_atk)
@@ -168,7 +168,7 @@ public class EnemyController : MonoBehaviour
     private void OnTriggerExit(Collider col)
     {
         // If the target is the player
-        if (col.GetComponent<Collider>().CompareTag("Player"))
+        if (col.CompareTag("Player"))
         {
             // Continue moving
             m_speed = 0.5f;
@@ -179,7 +179,7 @@ public class EnemyController : MonoBehaviour
     private void OnTriggerStay(Collider col)
     {
         // If the object the enemy collides with is a player
-        if (col.GetComponent<Collider>().CompareTag("Player"))
+        if (col.CompareTag("Player"))
         {
             // If this enemy can attack the player
             if (m_atk)

@@ -64,7 +64,7 @@ public class PlayerController : MonoBehaviour
         if (Application.platform == RuntimePlatform.WindowsPlayer)
         {
             if (Input.GetMouseButtonDown(0) && 
-                !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
+                !EventSystem.current.IsPointerOverGameObject())
             {
                 // Making a virtual line from the mouse position to the field
                 // to determine a world position for the player to look at
@@ -101,7 +101,7 @@ public class PlayerController : MonoBehaviour
                 // For mobile, only allow 1 finger input, as well as not to press
                 // the ui elements
                 if (Input.GetTouch(0).phase == TouchPhase.Ended &&
-                    !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+                    !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
                 {
                     // Making a virtual line from the mouse position to the field
                     // to determine a world position for the player to look at
